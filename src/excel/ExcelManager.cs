@@ -29,10 +29,14 @@ namespace hu.lornetec.libraries.excel
         {
             try
             {
+                // Create runs before any constructor, so it sets the license context itself.
+                ExcelPackage.LicenseContext = LicenseContext.Commercial;
                 ExcelPackage pck = new ExcelPackage();
                 ExcelWorkbook wb = pck.Workbook;
-                // The empty package is written to disk first. The constructor below then reopens
-                // and loads it from that path. Any failure returns null instead of throwing.
+                // EPPlus saves no workbook without a worksheet, so the new one gets Sheet1. It is
+                // written to disk first. The constructor below then reopens and loads it from that
+                // path. Any failure returns null instead of throwing.
+                wb.Worksheets.Add("Sheet1");
                 pck.SaveAs(new FileInfo(fileLoc));
                 return new ExcelManager(fileLoc);
             } 
@@ -76,13 +80,14 @@ namespace hu.lornetec.libraries.excel
             if(workSheetId != null) try
             {
                 int index;
-                // A numeric id is used as an index. Lookup by name runs only when that indexing
-                // throws, so a non-numeric id leaves workSheet unchanged.
+                // A numeric id is used as an index, any other id as a name. An index that throws
+                // falls back to the lookup by name.
                 if(int.TryParse(workSheetId.ToString(), out index))
                 {
                     Console.WriteLine(index);
                     workSheet = workBook.Worksheets[index];
                 }
+                else workSheet = FindWorkSheetByName(workSheetId.ToString());
             }
             catch(Exception)
             {
@@ -134,6 +139,8 @@ namespace hu.lornetec.libraries.excel
                 // Duplicate header texts make Columns.Add throw.
                 tbl.Columns.Add(hasHeader ? firstRowCell.Text : string.Format("Column {0}", firstRowCell.Start.Column));
             }
+            // The header texts are kept in column order for GetColumnByHeader.
+            if (hasHeader) header = tbl.Columns.Cast<DataColumn>().Select(x => x.ColumnName).ToArray();
             var startRow = hasHeader ? 2 : 1;
             for (int rowNum = startRow; rowNum <= workSheet.Dimension.End.Row; rowNum++)
             {
