@@ -14,7 +14,7 @@ namespace hu.lornetec.libraries.tests
         static string Book(params string[] sheetNames)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
-            new ExcelManager(path, false);
+            new ExcelManager(path, false); // sets the library's licence context
             using var package = new ExcelPackage();
             foreach (var name in sheetNames)
             {
@@ -70,14 +70,14 @@ namespace hu.lornetec.libraries.tests
         [Fact]
         public void SetExcelFileLocationReloadsOnlyWhatWasLoaded()
         {
-            string other = Book("Other");
-            var excel = new ExcelManager(Book("Info", "Data"), false);
+            string first = Book("Info", "Data"), other = Book("Other");
+            var excel = new ExcelManager(first, false);
             excel.SetExcelFileLocation(other);
             Assert.Equal(other, excel.GetExcelFileLocation());
             Assert.Null(excel.workSheetList);
 
             excel.LoadExcel();
-            excel.SetExcelFileLocation(Book("Info", "Data"));
+            excel.SetExcelFileLocation(first);
             Assert.Equal(new[] { "Info", "Data" }, excel.workSheetList);
         }
 
