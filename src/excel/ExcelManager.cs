@@ -31,7 +31,7 @@ namespace hu.lornetec.libraries.excel
             {
                 // Create runs before any constructor, so it sets the license context itself.
                 ExcelPackage.LicenseContext = LicenseContext.Commercial;
-                ExcelPackage pck = new ExcelPackage();
+                using ExcelPackage pck = new ExcelPackage();
                 ExcelWorkbook wb = pck.Workbook;
                 // EPPlus saves no workbook without a worksheet, so the new one gets Sheet1. It is
                 // written to disk first. The constructor below then reopens and loads it from that
@@ -99,6 +99,8 @@ namespace hu.lornetec.libraries.excel
         public void UnloadExcel()
         {
             // workSheetList and fileLoc are kept.
+            if (xlPackage != null) xlPackage.Dispose();
+            this.xlPackage = null;
             this.workSheet = null;
             this.workBook = null;
             this.header = null;
