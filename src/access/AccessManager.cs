@@ -9,7 +9,7 @@ namespace hu.lornetec.libraries.access
     {
         string oleDbConnectionString;
         OleDbConnection oleDbConnection;
-        OleDbCommand table;
+        OleDbCommand command;
 
         public void Connect(string fileName)
         {
@@ -22,17 +22,17 @@ namespace hu.lornetec.libraries.access
         }
 
         /// <summary>
-        /// Connect must run first. The argument is the SQL text, not a connection string.
+        /// Connect must run first.
         /// </summary>
-        public DataTable ReadTable(string connection)
+        public DataTable ReadTable(string query)
         {
-            this.table = new OleDbCommand
+            this.command = new OleDbCommand
             {
                 CommandType = CommandType.Text,
-                CommandText = connection,
+                CommandText = query,
                 Connection = this.oleDbConnection
             };
-            var dta = new OleDbDataAdapter(table);
+            var dta = new OleDbDataAdapter(command);
             var dt = new DataTable();
             dta.Fill(dt);
             return dt;
