@@ -6,7 +6,7 @@ namespace hu.lornetec.libraries.corel.x7
     class CorelManager
     {
         Application corelDRAW;
-        public Document __doc;
+        public Document document;
 
         public CorelManager()
         {
@@ -18,27 +18,27 @@ namespace hu.lornetec.libraries.corel.x7
         }
         public CorelManager(string fileName) : this()
         {
-            __doc = corelDRAW.OpenDocument(fileName);
+            document = corelDRAW.OpenDocument(fileName);
         }
 
         public void Open(string fileName)
         {
-            __doc = corelDRAW.OpenDocument(fileName);
+            document = corelDRAW.OpenDocument(fileName);
         }
 
         public void Create()
         {
-            __doc = corelDRAW.CreateDocument();
+            document = corelDRAW.CreateDocument();
         }
 
         public void AddPagesEx(int pageCount, int Width, int Height)
         {
-            __doc.AddPagesEx(pageCount, Width, Height);
+            document.AddPagesEx(pageCount, Width, Height);
         }
 
         public void AddPages(int pageCount)
         {
-            __doc.AddPages(pageCount);
+            document.AddPages(pageCount);
         }
 
         /// <summary>
@@ -46,12 +46,12 @@ namespace hu.lornetec.libraries.corel.x7
         /// </summary>
         public void Save(string fileName)
         {
-            __doc.SaveAs(fileName);
+            document.SaveAs(fileName);
         }
 
         public void SaveAs(string fileName)
         {
-            __doc.SaveAs(fileName);
+            document.SaveAs(fileName);
         }
 
         /// <summary>
@@ -59,23 +59,23 @@ namespace hu.lornetec.libraries.corel.x7
         /// </summary>
         public void ReplaceText(int PageId, string LayerName, string keresendo, string szoveg, string fileName = null)
         {
-            if(__doc == null)
+            if(document == null)
             {
-                __doc = corelDRAW.OpenDocument(fileName);
+                document = corelDRAW.OpenDocument(fileName);
             }
             // The COM collections are 1-based, hence 1..Count inclusive. Count is re-read on every
             // pass.
-            for (int i = 1; i <= __doc.Pages[PageId].Layers[LayerName].Shapes.Count; i++)
+            for (int i = 1; i <= document.Pages[PageId].Layers[LayerName].Shapes.Count; i++)
             {
-                if (__doc.Pages[PageId].Layers[LayerName].Shapes[i].Type == cdrShapeType.cdrTextShape)
+                if (document.Pages[PageId].Layers[LayerName].Shapes[i].Type == cdrShapeType.cdrTextShape)
                 {
-                    Console.WriteLine(__doc.Pages[PageId].Layers[LayerName].Shapes[i].Text.Contents[cdrTextFrames.cdrParagraphFrame]);
+                    Console.WriteLine(document.Pages[PageId].Layers[LayerName].Shapes[i].Text.Contents[cdrTextFrames.cdrParagraphFrame]);
                     // Only text whose whole paragraph content equals keresendo matches. Partial
                     // matches are skipped.
-                    if (__doc.Pages[PageId].Layers[LayerName].Shapes[i].Text.Contents[cdrTextFrames.cdrParagraphFrame] == keresendo)
+                    if (document.Pages[PageId].Layers[LayerName].Shapes[i].Text.Contents[cdrTextFrames.cdrParagraphFrame] == keresendo)
                     {
                         Console.WriteLine("Found it!");
-                        __doc.Pages[PageId].Layers[LayerName].Shapes[i].Text.Replace(__doc.Pages[PageId].Layers[LayerName].Shapes[i].Text.Contents[cdrTextFrames.cdrParagraphFrame], szoveg, false, 1, false, false, cdrTextIndexingType.cdrOnlyVisibleCharacters);
+                        document.Pages[PageId].Layers[LayerName].Shapes[i].Text.Replace(document.Pages[PageId].Layers[LayerName].Shapes[i].Text.Contents[cdrTextFrames.cdrParagraphFrame], szoveg, false, 1, false, false, cdrTextIndexingType.cdrOnlyVisibleCharacters);
                     }
                 }
             }
