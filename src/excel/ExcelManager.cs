@@ -74,7 +74,6 @@ namespace hu.lornetec.libraries.excel
             xlPackage = new ExcelPackage(new FileInfo(fileLoc));
             workBook = xlPackage.Workbook;
 
-            workSheetList = new string[workBook.Worksheets.Count];
             workSheetList = workBook.Worksheets.Select(x => x.Name).ToArray();
 
             if(workSheetId != null) try
