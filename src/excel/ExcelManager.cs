@@ -105,11 +105,11 @@ namespace hu.lornetec.libraries.excel
             this.header = null;
         }
 
-        private ExcelWorksheet FindWorkSheetByName(string workSheetId)
+        private ExcelWorksheet FindWorkSheetByName(string workSheetName)
         {
             try
             {
-                return workBook.Worksheets.Where(x => x.Name == workSheetId).FirstOrDefault();
+                return workBook.Worksheets.Where(x => x.Name == workSheetName).FirstOrDefault();
             }catch(Exception)
             {
                 throw;
