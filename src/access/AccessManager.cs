@@ -22,7 +22,7 @@ namespace hu.lornetec.libraries.access
         }
 
         /// <summary>
-        /// Connect must run first.
+        /// Connect must run first. The argument is the SQL text, not a connection string.
         /// </summary>
         public DataTable ReadTable(string query)
         {
